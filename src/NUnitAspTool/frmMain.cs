@@ -326,6 +326,10 @@ namespace NUnitAspTool
 			IHTMLDocument2 document = (IHTMLDocument2)browser.Document;
 			HTMLFormElement form = (HTMLFormElement)document.forms.item(0, 0);
 
+			tvElements.Nodes.Clear();
+			if (form == null)
+				return;
+
 			TreeNode node = new TreeNode(form.name);
 			RecurseChildren(node, (IHTMLDOMNode)form);
 			tvElements.Nodes.Add(node);

@@ -101,6 +101,10 @@ namespace NUnitAspTool.Tests
 			Assert.AreEqual(" txtName txtPlain lstColour optYes btnSave btnGo lnkHelp grdItems lblTotal"
 				+ " UserCtl1( UserCtl1_chkAgree UserCtl1_lblTerms )", this.Names(root));
 			Assert.IsTrue(root.Nodes[9].IsExpanded);
+
+			this.Find("txtUrl").Text = this.Find("txtUrl").Text.Replace("WebForm1", "NoForm");
+			((Button)this.Find("btnLoadUrl")).PerformClick();
+			Assert.AreEqual(0, this.Tree.Nodes.Count);
 		}
 
 		[Test]
