@@ -391,7 +391,6 @@ namespace NUnitAspTool
 
             ResetStatementCollections();
 
-            IHTMLDOMNode node = (IHTMLDOMNode)selectedNode.Tag;
             Type controlType;
 
             bool multiControl = false;
